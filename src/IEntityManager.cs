@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Creates and removes entities, optionally under a parent at a given pose.
+/// </summary>
+interface IEntityManager<T>
+{
+    T Creat();
+    T Creat(Transform parent);
+    T Creat(Transform parent, Vector3 position, Vector3 angles);
+    void Destory(T entity);
+}

@@ -1,0 +1,70 @@
+using UnityEngine;
+
+/// <summary>
+/// Visuals for one ball: face, body colour, the trail burst and the squash-and-bounce of the inner
+/// body.
+/// </summary>
+public class PlayerModel : MonoBehaviour
+{
+	[SerializeField]
+	private MeshRenderer faceMesh;
+	[SerializeField]
+	private MeshRenderer BodyMesh;
+
+	[SerializeField]
+	private ParticleSystem tailEffect;
+
+	[SerializeField]
+	private Transform ballBody;
+
+
+	private int currentFaceId;
+
+	private bool isHitBody;
+	private float dealyForSwitchSacle;
+	private float switchScaleDealy = 0.1f;
+	void OnEnable()
+	{
+		tailEffect.gameObject.SetActive(false);
+	}
+
+	public void PlayTailEffect()
+	{
+		tailEffect.gameObject.SetActive(true);
+	}
+
+	/// <summary>
+	/// Sets the player body color by color identifier.
+	/// </summary>
+	/// <param name="colorID">Color identifier.</param>
+	public void SwitchBodyColor(int colorID)
+	{
+		BodyMesh.material.SetColor("_Color", GameDefine.colors[colorID]);
+	}
+
+	public void PlayOnHitRoleTween() {
+		isHitBody = true;
+		dealyForSwitchSacle =switchScaleDealy;
+		// Squashes to 85% at once. Update then eases back to full size over switchScaleDealy
+		// seconds.
+		ballBody.localScale =  Vector3.one * 0.85f;
+	}
+
+	public void MoveTween(float time) 
+	{
+		// Hop height of 0.15 world units, divided by world scale so larger balls do not hop
+		// higher. Sin squared repeats every π/4 seconds.
+		ballBody.localPosition = 0.15f * Vector3.up / ballBody.lossyScale.y * Mathf.Pow(Mathf.Sin(time*4),2) ;
+	}
+
+	void Update(){
+		if (dealyForSwitchSacle > 0) {
+			dealyForSwitchSacle-=Time.deltaTime;
+			// When the delay drops from 0.1 to 0.05, t is 0.5, so the scale is 0.925.
+			ballBody.localScale = Vector3.Lerp(Vector3.one * 0.85f, Vector3.one, 1- dealyForSwitchSacle / switchScaleDealy); 
+			if (dealyForSwitchSacle <= 0) {
+				ballBody.localScale = Vector3.one;
+			}
+		}
+	}
+}
