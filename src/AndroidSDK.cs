@@ -390,8 +390,8 @@ public class AndroidSDK : MonoBehaviour
     }
 
     /// <summary>
-    /// The result is reported through OnVideoAdCallBack, which calls onVideoAdCallBack, not the
-    /// onAdByCallBack stored here.
+    /// The result is reported through OnVideoAdCallBack, which calls the onVideoAdCallBack stored
+    /// here.
     /// </summary>
     public void CAll_ShowVideoAdByCallBack(AndroidSDKGameEvent<bool> videoAdByCallBack)
     {
@@ -399,7 +399,7 @@ public class AndroidSDK : MonoBehaviour
         {
             if (videoAdByCallBack != null)
             {
-                onAdByCallBack = videoAdByCallBack;
+                onVideoAdCallBack = videoAdByCallBack;
             }
 
             if (VIDEO.Equals("1"))

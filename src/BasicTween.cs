@@ -3,20 +3,6 @@ using UnityEngine;
 
 
 /* 说明： 补间动画过渡插件，支持position\localPosition\Rotation\Scale */
-public enum TweenObjType
-{
-	LocalPosition,
-	Position,
-	Rotation,
-	Scale
-}
-
-public enum TweenType
-{
-	Once,
-	Loop,
-	PingPong
-}
 
 /// <summary>
 /// Drives one transform property from "from" to "to" along the curve over timeLength seconds while

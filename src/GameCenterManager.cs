@@ -77,6 +77,7 @@ public class GameCenterManager
 
     private void Init()
     {
+        Social.localUser.Authenticate(HandleAuthenticated);
     }
 
 	/// <summary>
@@ -169,6 +170,7 @@ public class GameCenterManager
 		uploadScoreCallback = UploadCallback;
 		if (Social.localUser.authenticated)
 		{
+			Social.ReportScore(Score, LeaderboardId, HandleScoreReported);
 		}
 		else
 		{

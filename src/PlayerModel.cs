@@ -42,6 +42,15 @@ public class PlayerModel : MonoBehaviour
 		BodyMesh.material.SetColor("_Color", GameDefine.colors[colorID]);
 	}
 
+	/// <summary>
+	/// Shows face texture id of GameDefine.Faces; face 0 is the hit face.
+	/// </summary>
+	public void SwitchFaceForID(int id)
+	{
+		currentFaceId = id;
+		faceMesh.material.mainTexture = (Texture)GameDefine.Faces[id];
+	}
+
 	public void PlayOnHitRoleTween() {
 		isHitBody = true;
 		dealyForSwitchSacle =switchScaleDealy;

@@ -189,8 +189,12 @@ class UI_Main : AUIBase
             }
         }
 
-        // Throws NullReferenceException if no band covers the current points, for example when
-        // points go negative.
+        // No band covers 2001 points and more: they take the last band's image and the Challenger
+        // fallback below.
+        if (abandRange == null)
+        {
+            abandRange = GameDefine.RankList[GameDefine.RankList.Count - 1];
+        }
         foreach (var item in abandRange.rangeList)
         {
             if (GameSave.Instance.CurrentIntegral >= item.rankRangeFrom && GameSave.Instance.CurrentIntegral <= item.rankRangeTo)
