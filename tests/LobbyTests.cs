@@ -10,7 +10,7 @@ public class LobbyTests : GameTest
         Save("CurrentIntegral", 100); Save("LocalPlayerName", "Ann");
         Boot();
         string screen = Run("screen");
-        Assert.Contains("image Canvas/UI_Tranist", screen);
+        Assert.Contains("image Canvas/UI_Tranist: - RGBA(0.00, 0.00, 0.00, 0.00)", screen);
         Assert.Contains("text  Canvas/UI_Main/rankTitle: Siver IV", screen);
         Assert.Contains("image Canvas/UI_Main/rankImage: DuanWei_01", screen);
         Assert.Contains("text  Canvas/UI_Main/ranking: Rank:749", screen);

@@ -57,6 +57,8 @@ public class MatchTests : GameTest
         Assert.Equal(0.85f, Field<Transform>(enemy.Model, "ballBody").localScale.x, 3);
         Assert.Contains(EffectManager.Instance.GetComponentsInChildren<AEffect>(), e => e.name == "Spark(Clone)");
         Assert.Contains(EffectManager.Instance.GetComponentsInChildren<AEffect>(), e => e.name == "Splash(Clone)");
+        Run("frames 20");
+        Assert.Empty(EffectManager.Instance.GetComponentsInChildren<AEffect>());
     }
 
     [Fact]
