@@ -61,6 +61,8 @@ namespace UnityEngine
         internal static List<(string method, string arg)> answers = new List<(string, string)>();
         internal static string receiver;
         internal static string paramsFile;
+        /// <summary>What Init read from the parameters file; empty until then.</summary>
+        internal static Dictionary<string, string> onlineParams = new Dictionary<string, string>();
 
         internal static void Print(string who, string method, object[] args)
         {
@@ -69,12 +71,6 @@ namespace UnityEngine
             Console.WriteLine("[device] " + line);
         }
 
-        static Dictionary<string, string> OnlineParams()
-        {
-            return File.ReadAllLines(paramsFile).Where(l => l.Contains('='))
-                .Select(l => l.Split(new[] { '=' }, 2)).GroupBy(p => p[0].Trim()).ToDictionary(g => g.Key, g => g.Last()[1].Trim());
-        }
-        static bool HasParams { get { return !string.IsNullOrEmpty(paramsFile) && File.Exists(paramsFile); } }
 
         internal static object Call(string who, string method, object[] args)
         {
@@ -84,11 +80,18 @@ namespace UnityEngine
                 {
                     case "Init":
                         receiver = (string)args[0];
-                        if (HasParams) answers.Add(("GetParamBack", File.ReadAllText(paramsFile)));
-                        else answers.Add(("GetParamError", "no online parameters"));
+                        if (string.IsNullOrEmpty(paramsFile) || !File.Exists(paramsFile))
+                        {
+                            answers.Add(("GetParamError", "no online parameters"));
+                            return null;
+                        }
+                        string text = File.ReadAllText(paramsFile);
+                        onlineParams = text.Split('\n').Where(l => l.Contains('=')).Select(l => l.Split(new[] { '=' }, 2))
+                            .GroupBy(p => p[0].Trim()).ToDictionary(g => g.Key, g => g.Last()[1].Trim());
+                        answers.Add(("GetParamBack", text));
                         return null;
                     case "GetParamOf":
-                        return HasParams && OnlineParams().TryGetValue((string)args[0], out var value) ? value : string.Empty;
+                        return onlineParams.TryGetValue((string)args[0], out var value) ? value : string.Empty;
                     case "IsCanRate":
                         return false;
                     case "ShowBigPic":

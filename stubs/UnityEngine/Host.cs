@@ -32,7 +32,7 @@ namespace UnityEngine
             Application.targetFrameRate = -1;
             Input.held.Clear(); Input.down.Clear(); Input.up.Clear(); Input.mousePosition = Vector3.zero;
             QuitRequested = false;
-            Device.calls.Clear(); Device.answers.Clear(); Device.receiver = null;
+            Device.calls.Clear(); Device.answers.Clear(); Device.receiver = null; Device.onlineParams.Clear();
             Social.user = new Social.LocalUser(); Social.reported.Clear();
             ReadSettings();
         }
