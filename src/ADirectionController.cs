@@ -44,8 +44,8 @@ public abstract class ADirectionController : MonoBehaviour, IController {
     public float GetRotateZ(Transform executor) {
         if (turnOrder_WorldDirection.sqrMagnitude > 0) {
             Vector3 turnOrder_Direction = executor.InverseTransformDirection(turnOrder_WorldDirection);
-            var angle = Vector3.Angle(Vector3.forward, new Vector3(turnOrder_Direction.x, turnOrder_Direction.y, 0));
-            return Mathf.Sign(turnOrder_Direction.z) * angle / 90;
+            var angle = Vector3.Angle(Vector3.up, new Vector3(turnOrder_Direction.x, turnOrder_Direction.y, 0));
+            return Mathf.Sign(turnOrder_Direction.x) * angle / 90;
         }
         return 0;
     }

@@ -173,9 +173,9 @@ public class AndroidSDK : MonoBehaviour
     public enum _time { days = 0, housrs, minutes, seconds };
     private void OnDestroy()
     {
-        // kOnGetParamError is added in Awake but never removed here.
         zyTools.kOnGetParamBack -= OnGetParamSuccess;
         zyTools.kOnRateBlock -= OnRateSuccess;
+        zyTools.kOnGetParamError -= OnGetParamError;
     }
 
     void OnGetParamError(string errorMessage)
@@ -264,17 +264,16 @@ public class AndroidSDK : MonoBehaviour
         //App退后台
         if (pause)
         {
-            // TimeSpan.Minutes is only the minutes part, so 1 h 5 min adds 5, not 65, and 59 s
-            // adds 0.
-            RunTime += (DateTime.Now - start).Minutes;
+            // Whole minutes only, so 1 h 5 min adds 65 and 59 s adds 0.
+            RunTime += (int)(DateTime.Now - start).TotalMinutes;
             SetTiming(timing);
         }
         //App退前台
         else
         {
             // Restores the timer state that SetTiming saved when the app was paused; a missing key
-            // counts as stopped.
-            if_timing = PlayerPrefs.HasKey("if_timing") ? PlayerPrefs.GetInt("if_timing") == 1 ? true : false : false;
+            // keeps the state that Awake set.
+            if_timing = PlayerPrefs.HasKey("if_timing") ? PlayerPrefs.GetInt("if_timing") == 1 ? true : false : if_timing;
             timing = GetTiming();
             start = DateTime.Now;
         }
@@ -282,7 +281,7 @@ public class AndroidSDK : MonoBehaviour
 
     void OnApplicationQuit()
     {
-        RunTime += (DateTime.Now - start).Minutes;
+        RunTime += (int)(DateTime.Now - start).TotalMinutes;
         SetTiming(timing);
     }
 
@@ -354,11 +353,11 @@ public class AndroidSDK : MonoBehaviour
 
     /// <summary>
     /// With no callback the Java side is passed "0" and nothing is reported back; passing "1"
-    /// expects a call to OnInterstitialAdClick.
+    /// expects a call to OnInterstitialAdClick. With interstitials off, a callback gets false.
     /// </summary>
     public void CAll_ShowInterstitialAd(AndroidSDKGameEvent<bool> interstitialAdByCallBack)
     {
-        if (INTERSTITIAL.Equals("1"))
+        if (INTERSTITIAL.Equals("1") || interstitialAdByCallBack != null)
         {
             AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 
@@ -374,10 +373,9 @@ public class AndroidSDK : MonoBehaviour
             }
             else
             {
-
+                onAdByCallBack = interstitialAdByCallBack;
                 if (INTERSTITIAL.Equals("1"))
                 {
-                    onAdByCallBack = interstitialAdByCallBack;
                     jo.Call("ShowInterstitialAd", "1");
                 }
                 else
@@ -391,11 +389,11 @@ public class AndroidSDK : MonoBehaviour
 
     /// <summary>
     /// The result is reported through OnVideoAdCallBack, which calls the onVideoAdCallBack stored
-    /// here.
+    /// here. With videos off, a callback gets false.
     /// </summary>
     public void CAll_ShowVideoAdByCallBack(AndroidSDKGameEvent<bool> videoAdByCallBack)
     {
-        if (VIDEO.Equals("1"))
+        if (VIDEO.Equals("1") || videoAdByCallBack != null)
         {
             if (videoAdByCallBack != null)
             {
@@ -417,6 +415,10 @@ public class AndroidSDK : MonoBehaviour
                 {
                     OnVideoAdCallBack("0");
                 }
+            }
+            else
+            {
+                OnVideoAdCallBack("0");
             }
         }
     }
@@ -557,14 +559,13 @@ public class AndroidSDK : MonoBehaviour
 
 
     /// <summary>
-    /// IsRated is written only while a callback is waiting, so a success with no callback set is
-    /// not remembered.
+    /// IsRated is written whether or not a callback is waiting.
     /// </summary>
     public void RateSuccess()
     {
+        IsRated = true;
         if (onRateSuccess != null)
         {
-            IsRated = true;
             onRateSuccess(true);
             onRateSuccess = null;
         }

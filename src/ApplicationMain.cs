@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -49,11 +50,11 @@ public class ApplicationMain : MonoBehaviour
 
 		if (AndroidSDK.Instance.zyTools.GetParamOf("Min_FightTime") != string.Empty)
 		{
-			GameDefine.Min_FightTime = float.Parse(AndroidSDK.Instance.zyTools.GetParamOf("Min_FightTime"));
+			GameDefine.Min_FightTime = float.Parse(AndroidSDK.Instance.zyTools.GetParamOf("Min_FightTime"), CultureInfo.InvariantCulture);
 		}
 		if (AndroidSDK.Instance.zyTools.GetParamOf("Max_FightTime") != string.Empty)
 		{
-			GameDefine.Max_FightTime = float.Parse(AndroidSDK.Instance.zyTools.GetParamOf("Max_FightTime"));
+			GameDefine.Max_FightTime = float.Parse(AndroidSDK.Instance.zyTools.GetParamOf("Max_FightTime"), CultureInfo.InvariantCulture);
 		}
 		if (AndroidSDK.Instance.zyTools.GetParamOf("AdsDisplayFrequency") != string.Empty)
 		{
@@ -72,12 +73,12 @@ public class ApplicationMain : MonoBehaviour
 		//碰撞屁股的力
 		if (AndroidSDK.Instance.zyTools.GetParamOf("Hit_Trail_Force") != string.Empty)
 		{
-			GameDefine.Hit_Trail_Force = float.Parse(AndroidSDK.Instance.zyTools.GetParamOf("Hit_Trail_Force"));
+			GameDefine.Hit_Trail_Force = float.Parse(AndroidSDK.Instance.zyTools.GetParamOf("Hit_Trail_Force"), CultureInfo.InvariantCulture);
 		}
 		//碰撞正面的力
 		if (AndroidSDK.Instance.zyTools.GetParamOf("Hit_Positive_Force") != string.Empty)
 		{
-			GameDefine.Hit_Positive_Force = float.Parse(AndroidSDK.Instance.zyTools.GetParamOf("Hit_Positive_Force"));
+			GameDefine.Hit_Positive_Force = float.Parse(AndroidSDK.Instance.zyTools.GetParamOf("Hit_Positive_Force"), CultureInfo.InvariantCulture);
 		}
 
 		//请给我们5星好评标题
@@ -123,7 +124,7 @@ public class ApplicationMain : MonoBehaviour
 				// Each entry is "int,float,float", for example "3,1.4,2.5". Fewer than three
 				// fields throws.
 				string[] levelParams = AndroidSDK.Instance.zyTools.GetParamOf("Level_Table_" + i).Split(',');
-				GameDefine.ALevelSize levelSize = new GameDefine.ALevelSize(int.Parse(levelParams[0]), float.Parse(levelParams[1]), float.Parse(levelParams[2]));
+				GameDefine.ALevelSize levelSize = new GameDefine.ALevelSize(int.Parse(levelParams[0]), float.Parse(levelParams[1], CultureInfo.InvariantCulture), float.Parse(levelParams[2], CultureInfo.InvariantCulture));
 				GameDefine.LEVELTABLE.Add(i, levelSize);
 			}
 		}

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// One shared instance, created on first access. Every setter writes to PlayerPrefs and calls Save
@@ -127,9 +128,9 @@ public class GameSave {
     public DateTime LastSignTime {
         get {
             // When no value is stored, the default is about five days ago, so a fresh install
-            // counts as signed long before today. The text is written and parsed in the current
-            // culture's date format.
-            lastSignTime = DateTime.Parse(PlayerPrefs.GetString("LastSignTime", (DateTime.Now - new TimeSpan(5, 5, 5, 5)).ToString()));
+            // counts as signed long before today. The text is written and parsed in the invariant
+            // culture's date format, whatever the device's locale.
+            lastSignTime = DateTime.Parse(PlayerPrefs.GetString("LastSignTime", (DateTime.Now - new TimeSpan(5, 5, 5, 5)).ToString(CultureInfo.InvariantCulture)), CultureInfo.InvariantCulture);
             return lastSignTime;
         }
         set {
@@ -139,7 +140,7 @@ public class GameSave {
             if (value.Date > lastSignTime.Date) {//每天的签到记录
                 TodayDisplayAdsCount = 0;
                 lastSignTime = value;
-                PlayerPrefs.SetString("LastSignTime", lastSignTime.ToString());
+                PlayerPrefs.SetString("LastSignTime", lastSignTime.ToString(CultureInfo.InvariantCulture));
                 PlayerPrefs.Save();
             }
         }
@@ -148,13 +149,13 @@ public class GameSave {
     DateTime lastDisplayAdsTime;
     public DateTime LastDisplayAdsTime {
         get {
-            lastDisplayAdsTime = DateTime.Parse(PlayerPrefs.GetString("LastDisplayAdsTime", (DateTime.Now - new TimeSpan(5, 5, 5, 5)).ToString()));
+            lastDisplayAdsTime = DateTime.Parse(PlayerPrefs.GetString("LastDisplayAdsTime", (DateTime.Now - new TimeSpan(5, 5, 5, 5)).ToString(CultureInfo.InvariantCulture)), CultureInfo.InvariantCulture);
             return lastDisplayAdsTime;
         }
         set {
             // Always written, with no change check.
             lastDisplayAdsTime = value;
-            PlayerPrefs.SetString("LastDisplayAdsTime", lastDisplayAdsTime.ToString());
+            PlayerPrefs.SetString("LastDisplayAdsTime", lastDisplayAdsTime.ToString(CultureInfo.InvariantCulture));
             PlayerPrefs.Save();
         }
     }

@@ -23,8 +23,8 @@ class UI_Tip : AUIBase
 
     internal override void Init(System.Action[] events)
     {
-        // Moved to first sibling, so it draws below the other UI under the same parent.
-        transform.SetAsFirstSibling();
+        // Moved to last sibling, so it draws above the other UI under the same parent.
+        transform.SetAsLastSibling();
     }
      
     /// <summary>

@@ -13,8 +13,7 @@ public class ZYSDKExample : MonoBehaviour
 
 	private void Awake()
 	{
-		// The channel is passed as "iOS" here, while AndroidSDK passes "android".
-		zyTools.Init(zyKey, "iOS", appId);
+		zyTools.Init(zyKey, "android", appId);
 		zyTools.InitAdsdk();
 		zyTools.kOnGetParamBack += OnGetParamSuccess;
 
@@ -23,14 +22,12 @@ public class ZYSDKExample : MonoBehaviour
         zyTools.kOnGetParamError += OnGetParamError;
 	}
 
-	/// <summary>
-	/// kOnGetParamError is added in Awake but is not removed here.
-	/// </summary>
 	private void OnDestroy()
 	{
 		zyTools.kOnGetParamBack -= OnGetParamSuccess;
 		zyTools.kOnRateBlock -= OnRateSuccess;
         zyTools.kOnBigPicClose -= OnBigPicAdClose;
+        zyTools.kOnGetParamError -= OnGetParamError;
     }
 
 	void OnGetParamError(string errorMessage)

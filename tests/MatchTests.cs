@@ -30,6 +30,14 @@ public class MatchTests : GameTest
         float x = Player.transform.position.x;
         Run("frames 10");
         Assert.True(Player.transform.position.x > x + 0.8f);
+        // Facing +x, a drag up (to +z) lies on the player's left: a full roll to the left.
+        var stick = (ADirectionController)Player.Movent.controller;
+        EngineHost.SetTouch(new Vector2(400, 300));
+        EngineHost.SetKey(KeyCode.Mouse0, true);
+        EngineHost.Frame();
+        EngineHost.SetTouch(new Vector2(400, 600));
+        EngineHost.Frame();
+        Assert.Equal(-1, stick.GetRotateZ(Player.transform));
     }
 
     [Fact]

@@ -19,9 +19,11 @@ public class SdkTests : GameTest
     [Fact]
     public void AnAdFollowsEachMatchAndTheThirdOfTheDayAsksForARating()
     {
+        Locale("en-US");
         Boot();
         PlayAndLose();
         Assert.Equal(1, Calls("ShowInterstitialAd(0)"));
+        Locale("de-DE");
         PlayAndLose();
         PlayAndLose();
         Assert.Equal(2, Calls("ShowInterstitialAd(0)"));
@@ -47,6 +49,7 @@ public class SdkTests : GameTest
     [Fact]
     public void OnlineParametersReplaceTheSettingsThatAreNotEmpty()
     {
+        Locale("de-DE");
         Params("Min_FightTime=1.5\nMax_FightTime=\nHit_Trail_Force=9\nLevel_Table_Count=2\nLevel_Table_1=1,1,10\nLevel_Table_2=2,1.5,15\nBanner=1\nRateTitleEN=Hey\nTimeRange=\n");
         Boot();
         Assert.Equal(1.5f, GameDefine.Min_FightTime);
@@ -96,6 +99,21 @@ public class SdkTests : GameTest
             Assert.Equal(1, Calls("currentActivity." + call));
         sdk.Rate(null, false);
         Assert.Equal(1, Calls("ShowInterstitialAd(0)"));
+        AndroidSDK.INTERSTITIAL = AndroidSDK.VIDEO = "0";
+        interstitial = video = null;
+        sdk.CAll_ShowInterstitialAd(r => interstitial = r);
+        sdk.CAll_ShowVideoAdByCallBack(r => video = r);
+        Assert.False(interstitial);
+        Assert.False(video);
+    }
+
+    [Fact]
+    public void ARatingIsKeptWithoutACallback()
+    {
+        Boot();
+        AndroidSDK.Instance.Rate(null, true);
+        Run("send SDK RateBlock");
+        Assert.Equal("True", PlayerPrefs.GetString("IsRated"));
     }
 
     [Fact]
@@ -109,6 +127,14 @@ public class SdkTests : GameTest
         Assert.Equal("02:04", AndroidSDK.Instance.ShowTime());
         Assert.Equal(124, PlayerPrefs.GetInt("timing"));
         Assert.Equal(1, PlayerPrefs.GetInt("if_timing"));
+    }
+
+    [Fact]
+    public void TheTimerRunsFromTheFirstLaunch()
+    {
+        Boot();
+        Run("frames 60");
+        Assert.Equal("02:59", AndroidSDK.Instance.ShowTime());
     }
 
     [Fact]
