@@ -29,7 +29,7 @@ public class GameCenterManager
 
 	private int rank;
 
-	ILeaderboard obj;
+	ILeaderboard leaderboard;
 
 	private GameCenterSign InitCallback;
 
@@ -114,9 +114,9 @@ public class GameCenterManager
 				InitCallback(true);
 				InitCallback = null;
 			}
-			obj = Social.CreateLeaderboard();
-			obj.id = LeaderboardId;
-			obj.LoadScores(HandLoadleLeaderboard);
+			leaderboard = Social.CreateLeaderboard();
+			leaderboard.id = LeaderboardId;
+			leaderboard.LoadScores(HandleLoadLeaderboard);
 		}
 		else
 		{
@@ -130,17 +130,17 @@ public class GameCenterManager
 		}
 	}
 
-	public void HandLoadleLeaderboard(bool isbool)
+	public void HandleLoadLeaderboard(bool isbool)
 	{
 		if (isbool)
 		{
 			// Scores are read only when loading succeeds. Until then the values stay at zero.
-			this.rank = obj.localUserScore.rank;
-			this.localScore = obj.localUserScore.value;
-			if (obj.scores != null && obj.scores.Length > 0)
+			this.rank = leaderboard.localUserScore.rank;
+			this.localScore = leaderboard.localUserScore.value;
+			if (leaderboard.scores != null && leaderboard.scores.Length > 0)
 			{
 				// The first entry of the loaded page is taken as the top score.
-				this.maxScore = obj.scores[0].value;
+				this.maxScore = leaderboard.scores[0].value;
 			}
 		}
 	}
@@ -194,9 +194,9 @@ public class GameCenterManager
 		Debug.Log("*** HandleScoreReported: success = " + success);
 		if (success)
 		{
-			obj = Social.CreateLeaderboard();
-			obj.id = LeaderboardId;
-			obj.LoadScores(HandLoadleLeaderboard);
+			leaderboard = Social.CreateLeaderboard();
+			leaderboard.id = LeaderboardId;
+			leaderboard.LoadScores(HandleLoadLeaderboard);
 		}
 		if (uploadScoreCallback != null)
 		{
