@@ -16,12 +16,12 @@ class AGameRole : AEntity
 	private int currentFaceId;
 
 	/// <summary>
-	/// The switch face dealy.
+	/// The switch face delay.
 	/// </summary>
-	private float switchFaceDealy = 0.5f;
+	private float switchFaceDelay = 0.5f;
 	private bool isHitTrail;
 	private float moveTime;
-	private float dealyForSwitchFace;
+	private float delayForSwitchFace;
 	private List<AGameRole> rolelist = new List<AGameRole>();
 	public Action deathEvent;
 	public PlayerType roleType;
@@ -291,11 +291,11 @@ class AGameRole : AEntity
 	{
 		if (isHitTrail)
 		{
-			dealyForSwitchFace += Time.deltaTime;
+			delayForSwitchFace += Time.deltaTime;
 
-			if (dealyForSwitchFace >= switchFaceDealy)
+			if (delayForSwitchFace >= switchFaceDelay)
 			{
-				dealyForSwitchFace = 0f;
+				delayForSwitchFace = 0f;
 				Model.SwitchFaceForID(CurrentFaceId);
 				isHitTrail = false;
 			}

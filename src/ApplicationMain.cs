@@ -84,7 +84,7 @@ public class ApplicationMain : MonoBehaviour
 		//请给我们5星好评标题
 		if (AndroidSDK.Instance.zyTools.GetParamOf("RateTtile") != string.Empty)
 		{
-			GameDefine.RateTtile = AndroidSDK.Instance.zyTools.GetParamOf("RateTtile");
+			GameDefine.RateTitle = AndroidSDK.Instance.zyTools.GetParamOf("RateTtile");
 		}
 		//      请给我们5星好评提示内容 
 		if (AndroidSDK.Instance.zyTools.GetParamOf("RateMessage") != string.Empty)

@@ -129,17 +129,17 @@ public class GameDefine
     /// true and the second part otherwise. Any value assigned through a setter must contain '|', or
     /// reading the second part throws IndexOutOfRangeException.
     /// </summary>
-    static string rateTtile = "Did you have fun?|玩得开心么？";
-    internal static string RateTtile {
+    static string rateTitle = "Did you have fun?|玩得开心么？";
+    internal static string RateTitle {
         get {
-            string[] strs = rateTtile.Split('|');
+            string[] strs = rateTitle.Split('|');
             if (AndroidSDK.Instance.IsTranslate()) {
                 return strs[0];
             }
             return strs[1];
         }
         set {
-            rateTtile = value;
+            rateTitle = value;
         }
     }
     static string rateMessage = "Please give us a review.|良心游戏不容易，给个评价暖暖心~    o( =•ω•= )m";

@@ -18,7 +18,7 @@ class Player : AGameRole
 			GameSave.Instance.CurrentPlayerFaceId = CurrentFaceId;
 		}
 	}
-	public Animation TweenVectory
+	public Animation TweenVictory
 	{
 		get
 		{
@@ -77,9 +77,9 @@ class Player : AGameRole
 		CurrentColorID = GameSave.Instance.CurrentPlayerChangeColor;
 		Model.SwitchFaceForID(CurrentFaceId);
 		Model.SwitchBodyColor(CurrentColorID);
-		TweenVectory.Stop();
-		TweenVectory.transform.localEulerAngles = Vector3.zero;
-		TweenVectory.transform.localScale = Vector3.one;
+		TweenVictory.Stop();
+		TweenVictory.transform.localEulerAngles = Vector3.zero;
+		TweenVictory.transform.localScale = Vector3.one;
 	}
 	public void SwitchPreviousFace()
 	{

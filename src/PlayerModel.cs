@@ -21,8 +21,8 @@ public class PlayerModel : MonoBehaviour
 	private int currentFaceId;
 
 	private bool isHitBody;
-	private float dealyForSwitchSacle;
-	private float switchScaleDealy = 0.1f;
+	private float delayForSwitchScale;
+	private float switchScaleDelay = 0.1f;
 	void OnEnable()
 	{
 		tailEffect.gameObject.SetActive(false);
@@ -53,8 +53,8 @@ public class PlayerModel : MonoBehaviour
 
 	public void PlayOnHitRoleTween() {
 		isHitBody = true;
-		dealyForSwitchSacle =switchScaleDealy;
-		// Squashes to 85% at once. Update then eases back to full size over switchScaleDealy
+		delayForSwitchScale =switchScaleDelay;
+		// Squashes to 85% at once. Update then eases back to full size over switchScaleDelay
 		// seconds.
 		ballBody.localScale =  Vector3.one * 0.85f;
 	}
@@ -67,11 +67,11 @@ public class PlayerModel : MonoBehaviour
 	}
 
 	void Update(){
-		if (dealyForSwitchSacle > 0) {
-			dealyForSwitchSacle-=Time.deltaTime;
+		if (delayForSwitchScale > 0) {
+			delayForSwitchScale-=Time.deltaTime;
 			// When the delay drops from 0.1 to 0.05, t is 0.5, so the scale is 0.925.
-			ballBody.localScale = Vector3.Lerp(Vector3.one * 0.85f, Vector3.one, 1- dealyForSwitchSacle / switchScaleDealy); 
-			if (dealyForSwitchSacle <= 0) {
+			ballBody.localScale = Vector3.Lerp(Vector3.one * 0.85f, Vector3.one, 1- delayForSwitchScale / switchScaleDelay); 
+			if (delayForSwitchScale <= 0) {
 				ballBody.localScale = Vector3.one;
 			}
 		}

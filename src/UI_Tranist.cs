@@ -16,9 +16,9 @@ using UnityEngine.UI;
 
 
 
-    private bool is_Can;
+    private bool isFading;
 
-    private float timeDeatly;
+    private float elapsedTime;
 
     private Image M_Image
     {
@@ -45,28 +45,28 @@ using UnityEngine.UI;
     /// </summary>
     public void TransitStart()
     {
-        is_Can = false;
-        timeDeatly = 0;
+        isFading = false;
+        elapsedTime = 0;
         M_Image.color = origin;
     }
     public void TransitEnd()
     {
-        timeDeatly = 0;
-        is_Can = true;
+        elapsedTime = 0;
+        isFading = true;
     }
 
     private void Update()
     {
-        if (is_Can)
+        if (isFading)
         {
-            timeDeatly += Time.deltaTime;
+            elapsedTime += Time.deltaTime;
             // The ratio goes above 1 on the last frame; Color.Lerp clamps it, so the colour ends
             // on stop.
-            M_Image.color = Color.Lerp(origin,stop, timeDeatly / transitTime);
+            M_Image.color = Color.Lerp(origin,stop, elapsedTime / transitTime);
             // A transitTime of zero or less ends the fade on the first frame.
-            if (timeDeatly >= transitTime)
+            if (elapsedTime >= transitTime)
             {
-                is_Can = false;
+                isFading = false;
             }
         }
     }

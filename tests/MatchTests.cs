@@ -148,7 +148,7 @@ public class MatchTests : GameTest
         foreach (var enemy in Enemies) KnockOff(enemy);
         Run("frames 90");
         Assert.Null(Ui("UI_Over"));
-        Assert.True(Player.TweenVectory.isPlaying);
+        Assert.True(Player.TweenVictory.isPlaying);
         string over = Run("frames 20", "screen");
         Assert.Contains("text  Canvas/UI_Over/rank: 1", over);
         Assert.Contains("text  Canvas/UI_Over/kill: 1", over);

@@ -9,7 +9,7 @@ namespace StateMachines.game
     /// </summary>
     class State_Result:AState
     {
-        float dealy;
+        float delay;
     
         public State_Result() { }
 
@@ -32,8 +32,8 @@ namespace StateMachines.game
             {
                 // Uses Time.deltaTime rather than the passed deltaTime, so the delay follows
                 // Unity's scaled frame time.
-                dealy += Time.deltaTime;
-                if (dealy >= 2f)
+                delay += Time.deltaTime;
+                if (delay >= 2f)
                 {
                     // Passing this means the call is ignored if the machine has already moved past
                     // this state.
@@ -49,7 +49,7 @@ namespace StateMachines.game
             if (Game.Instance.currentResult)
             {
                 //模型走掉发光
-                ((Player)Game.Instance.currentPlayer).TweenVectory.Play();
+                ((Player)Game.Instance.currentPlayer).TweenVictory.Play();
              
             }
             else
