@@ -307,34 +307,34 @@ class AGameRole : AEntity
 
 		while (rolelist.Count > 0)
 		{
-			var temp = rolelist[0];
-			LastCollider = temp;
+			var rival = rolelist[0];
+			LastCollider = rival;
 			// The share of the push follows the rival's mass. Equal masses give half of
 			// Hit_Positive_Force, and a heavier rival pushes harder.
-			var p1 = temp.Movent.Rigidbody.mass / (temp.Movent.Rigidbody.mass + Movent.Rigidbody.mass);
-			var force = p1 * GameDefine.Hit_Positive_Force;
-			var ep = temp.transform;
-			var enemyForward = ep.forward;
-			var forwad = transform.position - ep.position;
-			forwad.y = 0;
-			forwad = forwad.normalized;
+			var massShare = rival.Movent.Rigidbody.mass / (rival.Movent.Rigidbody.mass + Movent.Rigidbody.mass);
+			var force = massShare * GameDefine.Hit_Positive_Force;
+			var rivalTransform = rival.transform;
+			var enemyForward = rivalTransform.forward;
+			var pushDirection = transform.position - rivalTransform.position;
+			pushDirection.y = 0;
+			pushDirection = pushDirection.normalized;
 			// The push scales with how directly the rival faced this ball: 0° gives 1, and 90° or
 			// more gives 0. The fourth root lifts partial hits, so 0.5 becomes about 0.84.
-			var i = 1 - Vector3.Angle(enemyForward, forwad) / 90;
-			i = Mathf.Min(1, Mathf.Max(i, 0));
-			i = Mathf.Pow(i, 0.25f);
-			var angle = Vector3.Angle(transform.forward, forwad);
+			var facing = 1 - Vector3.Angle(enemyForward, pushDirection) / 90;
+			facing = Mathf.Min(1, Mathf.Max(facing, 0));
+			facing = Mathf.Pow(facing, 0.25f);
+			var angle = Vector3.Angle(transform.forward, pushDirection);
 			// Force is applied only when this ball lies in front of the rival. Within 45° of this
 			// ball's forward axis it counts as a hit from behind and uses the fixed tail force
 			// instead.
-			if (ep.InverseTransformPoint(transform.position).z > 0)
+			if (rivalTransform.InverseTransformPoint(transform.position).z > 0)
 			{
 				if (angle < 45f)
 				{
 					OnHitTail();
-					Movent.Rigidbody.AddForce(forwad * GameDefine.Hit_Trail_Force, ForceMode.VelocityChange);
+					Movent.Rigidbody.AddForce(pushDirection * GameDefine.Hit_Trail_Force, ForceMode.VelocityChange);
 				}
-				else Movent.Rigidbody.AddForce(forwad * force * i, ForceMode.VelocityChange);
+				else Movent.Rigidbody.AddForce(pushDirection * force * facing, ForceMode.VelocityChange);
 				OnHitRole();
 			}
 			rolelist.RemoveAt(0);

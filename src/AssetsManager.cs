@@ -11,7 +11,7 @@ class AssetsManager {
     static AssetsManager instance;
     Dictionary<Tables, Dictionary<int, ATableBase>> tableDict = new Dictionary<Tables, Dictionary<int, ATableBase>>();
     private AssetsManager() {
-        tableDict.Add(Tables.NameFile, LoadTabel(Tables.NameFile));
+        tableDict.Add(Tables.NameFile, LoadTable(Tables.NameFile));
     }
     public static AssetsManager Instance {
         get {
@@ -37,41 +37,40 @@ class AssetsManager {
     /// Returns null when the table or ID is absent.
     /// </summary>
     public ATableBase GetTableItem(Tables table, int ID) {
-        ATableBase ata = null;
+        ATableBase item = null;
         if (tableDict.ContainsKey(table)) {
             if (tableDict[table].ContainsKey(ID)) {
-                ata = tableDict[table][ID];
+                item = tableDict[table][ID];
             }
         }
-        return ata;
+        return item;
     }
 
     string GetPath(Tables table) {
-        string path = string.Empty;
         switch (table) {
             case Tables.NameFile:
                 return "TextAsset/NameFiles";
         }
-        return path;
+        return string.Empty;
     }
 
-    Dictionary<int, ATableBase> LoadTabel(Tables table) {
+    Dictionary<int, ATableBase> LoadTable(Tables table) {
         Dictionary<int, ATableBase> dict = new Dictionary<int, ATableBase>();
-        // If the asset is missing, ta is null and the next line throws, so Instance fails.
-        TextAsset ta = Resources.Load<TextAsset>(GetPath(table));
+        // If the asset is missing, textAsset is null and the next line throws, so Instance fails.
+        TextAsset textAsset = Resources.Load<TextAsset>(GetPath(table));
 
         // Splitting on both '\r' and '\n' and dropping empty entries handles CRLF line ends and
         // blank lines.
-        string[] lines = ta.text.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+        string[] lines = textAsset.text.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
         foreach(var item in lines) {
             // Only a '#' in the first column marks a comment line.
             if (item.IndexOf("#") == 0) {//#开始的是注释
                 continue;
             }
-            ATableBase att = LoadConfig(table, item);
+            ATableBase row = LoadConfig(table, item);
             // The first row with a given ID wins, and later duplicates are dropped.
-            if(att!=null && !dict.ContainsKey(att.ID)) {
-                dict.Add(att.ID, att);
+            if(row!=null && !dict.ContainsKey(row.ID)) {
+                dict.Add(row.ID, row);
             }
         }
         return dict;

@@ -26,11 +26,11 @@ public class Joystick : ADirectionController {
             Vector2 offset = to - start_pos;
             // Dragging up on screen maps to that ground forward and dragging right maps to camera
             // right. Only the direction matters, because GetRotateY uses just its angle.
-            Vector3 v = moveDirection * offset.y + cameraRight * offset.x;
+            Vector3 turnDirection = moveDirection * offset.y + cameraRight * offset.x;
             // Movement always follows the camera's forward direction, and only the turn follows
             // the drag.
             moveOrder_WorldDirection= moveDirection;
-            turnOrder_WorldDirection = v;
+            turnOrder_WorldDirection = turnDirection;
 
         } else {
             moveOrder_WorldDirection = moveDirection;

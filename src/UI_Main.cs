@@ -179,48 +179,48 @@ class UI_Main : AUIBase
     /// </summary>
     private void UpdateRankUI()
     {
-        GameDefine.ABigRankRange abandRange = null;
-        GameDefine.ARankRange arondRange = null;
+        GameDefine.ABigRankRange bandRange = null;
+        GameDefine.ARankRange tierRange = null;
         foreach (var item in GameDefine.RankList)
         {
             if (GameSave.Instance.CurrentIntegral >= item.ScoreMin && GameSave.Instance.CurrentIntegral <= item.ScoreMax)
             {
-                abandRange = item;
+                bandRange = item;
             }
         }
 
         // No band covers 2001 points and more: they take the last band's image and the Challenger
         // fallback below.
-        if (abandRange == null)
+        if (bandRange == null)
         {
-            abandRange = GameDefine.RankList[GameDefine.RankList.Count - 1];
+            bandRange = GameDefine.RankList[GameDefine.RankList.Count - 1];
         }
-        foreach (var item in abandRange.rangeList)
+        foreach (var item in bandRange.rangeList)
         {
             if (GameSave.Instance.CurrentIntegral >= item.rankRangeFrom && GameSave.Instance.CurrentIntegral <= item.rankRangeTo)
             {
-                arondRange = item;
+                tierRange = item;
             }
         }
-        if (arondRange == null)
+        if (tierRange == null)
         {
             // Fallback when no sub-range matches: points 2001 and up count as Challenger with 500
             // places.
-            arondRange = new GameDefine.ARankRange("Challenger",
+            tierRange = new GameDefine.ARankRange("Challenger",
                 2001,
                 int.MaxValue, 500);
         }
 
 
-        rankTitle.text = arondRange.rankTitle;
-        rankImage.sprite = Resources.Load<Sprite>(abandRange.GetImagePath);
-        int currentScore = GameSave.Instance.CurrentIntegral - arondRange.rankRangeFrom;
-        int range = arondRange.rankRangeTo - arondRange.rankRangeFrom;
+        rankTitle.text = tierRange.rankTitle;
+        rankImage.sprite = Resources.Load<Sprite>(bandRange.GetImagePath);
+        int currentScore = GameSave.Instance.CurrentIntegral - tierRange.rankRangeFrom;
+        int range = tierRange.rankRangeTo - tierRange.rankRangeFrom;
         // Higher points give a better position: at from the factor is 1, at to it is 0.
         float factor = 1 - ((float)currentScore / range);
         // Example: range 0 to 100, 500 places, 80 points gives factor 0.2 and rank 100; the clamp
         // keeps it between 1 and the place count.
-        int rank = Mathf.Clamp(Mathf.RoundToInt(arondRange.rangLength * factor), 1, arondRange.rangLength);
+        int rank = Mathf.Clamp(Mathf.RoundToInt(tierRange.rangLength * factor), 1, tierRange.rangLength);
         ranking.text = "Rank:" + rank;
 
     }
