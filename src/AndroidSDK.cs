@@ -168,7 +168,7 @@ public class AndroidSDK : MonoBehaviour
 
 
     /// <summary>
-    /// Units that TDOA can return, in declaration order.
+    /// Units that TimeDifference can return, in declaration order.
     /// </summary>
     public enum _time { days = 0, housrs, minutes, seconds };
     private void OnDestroy()
@@ -273,7 +273,7 @@ public class AndroidSDK : MonoBehaviour
         {
             // Restores the timer state that SetTiming saved when the app was paused; a missing key
             // keeps the state that Awake set.
-            if_timing = PlayerPrefs.HasKey("if_timing") ? PlayerPrefs.GetInt("if_timing") == 1 ? true : false : if_timing;
+            if_timing = PlayerPrefs.HasKey("if_timing") ? PlayerPrefs.GetInt("if_timing") == 1 : if_timing;
             timing = GetTiming();
             start = DateTime.Now;
         }
@@ -457,7 +457,7 @@ public class AndroidSDK : MonoBehaviour
     /// </summary>
     public void AppQuit(String str)
     {
-        Application.Quit(); ;
+        Application.Quit();
 
     }
 
@@ -578,14 +578,11 @@ public class AndroidSDK : MonoBehaviour
     /// Returns one component of the absolute difference, not the total; 1 day 2 h asked for hours
     /// gives 2. Returns -1 for an unknown unit.
     /// </summary>
-    private int TDOA(DateTime starttime, DateTime endtime, _time time)
+    private int TimeDifference(DateTime starttime, DateTime endtime, _time time)
     {
-        DateTime firstDateTime = starttime;
-        DateTime secondDateTime = endtime;
-
         //开始到结束时间差
-        var ts1 = new TimeSpan(firstDateTime.Ticks);
-        var ts2 = new TimeSpan(secondDateTime.Ticks);
+        var ts1 = new TimeSpan(starttime.Ticks);
+        var ts2 = new TimeSpan(endtime.Ticks);
         var ts = ts1.Subtract(ts2).Duration();
 
         switch (time)

@@ -10,8 +10,7 @@ public class BumperMovent : AMovement {
             if (controller == null) {
                 return Vector3.zero;
             }
-            Vector3 targetPos = Vector3.up * (controller.GetRotateY(transform));
-            return targetPos;
+            return Vector3.up * controller.GetRotateY(transform);
         }
     }
 
@@ -20,15 +19,12 @@ public class BumperMovent : AMovement {
             if (controller == null) {
                 return Vector3.zero;
             }
-            Vector3 ss = Vector3.forward * controller.GetMoveThrottle(transform);
-            
-            return ss;
+            return Vector3.forward * controller.GetMoveThrottle(transform);
         }
     }
 
     internal override Vector3 GetTurnAccelerate() {
-        Vector3 allAA = Vector3.zero;
-        return allAA;
+        return Vector3.zero;
     }
 
     internal override void Init() {
@@ -47,8 +43,8 @@ public class BumperMovent : AMovement {
     internal override void UpdateVelocity(float deltaTime) {
         // Forward is flattened onto the ground plane and moves at 4.5 units per second times the
         // throttle. With throttle 1 and a 0.02 s step this is 0.09 units.
-        Vector3 targetPos = new Vector3(transform.forward.x, 0, transform.forward.z).normalized * deltaTime * 4.5f * MoveOrder.z;
-        var to = Rigidbody.position + targetPos;
+        Vector3 step = new Vector3(transform.forward.x, 0, transform.forward.z).normalized * deltaTime * 4.5f * MoveOrder.z;
+        var to = Rigidbody.position + step;
 
         // The Rigidbody's own velocity is added, so knock-back from hits carries through
         // MovePosition.
