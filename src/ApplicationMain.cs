@@ -28,7 +28,7 @@ public class ApplicationMain : MonoBehaviour
 		}
 		appStateMachine = new AppStateMachine();
 		//初始化ZYSDK的回调接口
-		AndroidSDK.Instance.AddParam(new AndroidSDKGameEvent(ZYSDKCALLBACK));
+		AndroidSDK.Instance.AddParam(ZYSDKCALLBACK);
 	}
 
 	void Update()

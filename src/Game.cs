@@ -88,7 +88,7 @@ class Game : IGame
     {
         KillCount = 0;
         currentResult = false;
-        ((UI_Tip)UIManager.Instance.GetUI("UI_Tip")).Init(null);
+        UIManager.Instance.GetUI("UI_Tip").Init(null);
         WillUseName.Clear();
         foreach (var id in AssetsManager.Instance.GetTableIDs(Tables.NameFile))
         {

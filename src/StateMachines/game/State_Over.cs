@@ -85,7 +85,7 @@ namespace StateMachines.game
                     // later counts go back to ads.
                     if (GameSave.Instance.TodayDisplayAdsCount == 3)
                     {
-                        AndroidSDK.Instance.Rate(new AndroidSDKGameEvent<bool>(RateBack), false);
+                        AndroidSDK.Instance.Rate(RateBack, false);
                     }
                     else
                     {

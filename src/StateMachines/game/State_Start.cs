@@ -32,9 +32,7 @@ namespace StateMachines.game
             // The match is started before the countdown UI opens, so the game is set up while the
             // countdown plays.
             Game.Instance.GameStart();
-           IUI iUI= UIManager.Instance.GetUI("UI_Start",true);
-
-            ((UI_Start)iUI).Init(new System.Action[] { GoNext });
+            UIManager.Instance.GetUI("UI_Start", true).Init(new System.Action[] { GoNext });
         }
 
         void GoNext()
